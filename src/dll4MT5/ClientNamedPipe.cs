@@ -37,7 +37,14 @@ namespace dll4mt5
 
         public void SendMessage(string message)
         {
-            writer?.WriteLine(message);
+            try
+            {
+                writer?.WriteLine(message);
+            }
+            catch (IOException)
+            {
+                //main closed its pipe before the loop cleared the writer
+            }
         }
     }
 }

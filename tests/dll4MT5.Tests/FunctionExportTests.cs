@@ -33,10 +33,10 @@ public class FunctionExportTests
         Send("both");
         Assert.Equal("both", m0.Item3.ReadLine());
         Assert.Equal("both", m1.Item3.ReadLine());
-        m0.Item1.Dispose();
         m0.Item2.Dispose();
         Send("one");
         Assert.Equal("one", m1.Item3.ReadLine());
+        m0.Item1.Dispose();
         m0 = Connect(0);
         Send("again");
         Assert.Equal("again", m0.Item3.ReadLine());
