@@ -22,7 +22,7 @@ namespace dll4mt5
             {
                 while (true)
                 {                    
-                    server = new NamedPipeServerStream(name + "Add", PipeDirection.InOut, -1);
+                    server = new NamedPipeServerStream(name + "Add", PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
                     server.WaitForConnection();//wait for main to exec         
                     client = new NamedPipeClientStream(name + "Main");
                     client.Connect();//make connection to main         
